@@ -209,7 +209,7 @@ public class RescuebitCharacterController : MonoBehaviour {
 		}
 		if (coll.gameObject.tag == "Finish") {
 			levelCompleted = true;
-			GetComponent<Collider>().enabled = false;
+			GetComponent<Collider2D>().enabled = false;
 		}
 	}
 }
