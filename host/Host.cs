@@ -33,6 +33,7 @@ public static class Host {
 		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		string command = words.Length > 0 ? words[0] : "";
 		float value;
+		GameObject player = GameObject.Find("Player"), trigger = command == "touch" && words.Length == 2 ? GameObject.Find(words[1]) : null;
 		if (command == "wait" && words.Length == 2 && Number(words[1], out value)) {
 			Engine.Run(value);
 		}
@@ -48,9 +49,9 @@ public static class Host {
 		else if (command == "axis" && words.Length == 3 && Number(words[2], out value)) {
 			Input.SetAxis(words[1], value);
 		}
-		else if (command == "touch" && words.Length == 2 && GameObject.Find(words[1]) != null && GameObject.Find("Player") != null) {
+		else if (trigger != null && player != null) {
 			// The contact the physics engine would report to the player.
-			GameObject.Find("Player").SendMessage("OnTriggerEnter2D", GameObject.Find(words[1]).GetComponent<Collider2D>());
+			player.SendMessage("OnTriggerEnter2D", trigger.GetComponent<Collider2D>());
 		}
 		else if (command == "show" && words.Length == 1) {
 			Show(output);
