@@ -49,7 +49,7 @@ public class BitSelectionScreen : MonoBehaviour {
 	}
 
 	void Intro() {
-		introTimer += Time.fixedDeltaTime;
+		introTimer += Time.deltaTime;
 
 		// The title eases from y 300 to 180, and input stays blocked until it drops below 180.1.
 		if (title.localPosition.y >= 180.1f) {
@@ -82,7 +82,7 @@ public class BitSelectionScreen : MonoBehaviour {
 	}
 
 	void Outro() {
-		outroTimer += Time.fixedDeltaTime;
+		outroTimer += Time.deltaTime;
 		inAnimation = true;
 		title.localPosition = new Vector2(0, Mathfx.Sinerp(180, 300, outroTimer / 2));
 

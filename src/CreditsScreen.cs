@@ -17,6 +17,7 @@ public class CreditsScreen : MonoBehaviour {
 	private int lineCnt = 0;
 	private int letterCnt = 0;
 	private bool deleting = false;
+	private float waitTime = 0;
 
 	// Use this for initialization
 	void Start () {
@@ -27,8 +28,9 @@ public class CreditsScreen : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// A letter is typed or deleted only once waitTime, its pause or a line's hold, has passed.
 		if (deleting == true) {
-			DeleteLetter ();
+			if (Time.time >= waitTime) DeleteLetter ();
 			if(letterCnt == 0)
 			{
 				deleting = false;
@@ -42,13 +44,12 @@ public class CreditsScreen : MonoBehaviour {
 					StartCoroutine(LoadLevel());
 				}
 				else {
-					// Thread.Sleep blocks the main thread, so rendering and input stop for the 3
-					// seconds.
-					Thread.Sleep (3000);
+					// The line is held 3 seconds before it is deleted.
+					waitTime = Time.time + 3;
 					deleting = true;
 				}
 			}
-			else
+			else if (Time.time >= waitTime)
 			{
 				TypeLetter();
 			}
@@ -61,7 +62,7 @@ public class CreditsScreen : MonoBehaviour {
 	
 	void TypeLetter()
 	{
-		Thread.Sleep (100);
+		waitTime = Time.time + 0.1f;
 		// '+' stands for a line break and still counts as one letter, so deletion removes the "\n"
 		// as well.
 		if(lines[lineCnt][letterCnt] == '+')
@@ -77,7 +78,7 @@ public class CreditsScreen : MonoBehaviour {
 	
 	void DeleteLetter()
 	{
-		Thread.Sleep (25);
+		waitTime = Time.time + 0.025f;
 		// Deletes exactly as many characters as were typed, down to letterCnt 0.
 		text.text = text.text.Remove (text.text.Length - 1);
 		letterCnt--;

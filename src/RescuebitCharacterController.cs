@@ -56,10 +56,8 @@ public class RescuebitCharacterController : MonoBehaviour {
 		{
 			RaycastHit2D leftCheck = Physics2D.Raycast(bottomLeftCheck.position, -Vector2.up, 0.2f);
 			RaycastHit2D rightCheck = Physics2D.Raycast(bottomRightCheck.position, -Vector2.up, 0.2f);
-			// The right ray is consulted only when the left ray hits nothing, so a left hit on a
-			// non-level collider reports not grounded even if the right ray touches level
-			// geometry.
-			if(leftCheck.collider != null)
+			// The right ray is consulted when the left ray meets no level collider.
+			if(leftCheck.collider != null && leftCheck.collider.tag == "LevelCollider")
 			{
 				if(leftCheck.collider.tag == "LevelCollider")
 				{
@@ -99,7 +97,7 @@ public class RescuebitCharacterController : MonoBehaviour {
 			// Ceiling rays are 0.1 long, half the length of the floor rays.
 			RaycastHit2D leftCheck = Physics2D.Raycast(topLeftCheck.position, Vector2.up, 0.1f);
 			RaycastHit2D rightCheck = Physics2D.Raycast(topRightCheck.position, Vector2.up, 0.1f);
-			if(leftCheck.collider != null)
+			if(leftCheck.collider != null && leftCheck.collider.tag == "LevelCollider")
 			{
 				if(leftCheck.collider.tag == "LevelCollider")
 				{

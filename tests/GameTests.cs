@@ -132,11 +132,14 @@ public class GameTests {
 		Assert.Equal("Track2", Music().clip.name);
 		Text text = GameObject.Find("CreditsText").GetComponent<Text>();
 		List<string> shown = new List<string> { text.text };
+		List<float> at = new List<float> { Time.time };
 		while (text.text != "Bye") {
 			Run("wait 0.02");
-			if (text.text != shown.Last()) shown.Add(text.text);
+			if (text.text != shown.Last()) { shown.Add(text.text); at.Add(Time.time); }
 		}
 		Assert.Equal(new[] { "B", "By", "By\n", "By\nu", "By\nus", "By\nu", "By\n", "By", "B", "", "B", "By", "Bye" }, shown);
+		// The typed line is held 3 s of game time before its deletion begins.
+		Assert.InRange(at[5] - at[4], 3f, 3.1f);
 		float typed = Time.time;
 		Run("wait 4.96");
 		Scene("Credits");
