@@ -11,8 +11,8 @@ public class DontDestroyOnLoad : MonoBehaviour {
 	/// <summary>
 	/// Keeps the object across loads until the scene whose build index equals exceptionScene loads.
 	/// </summary>
-	void OnLevelWasLoaded(int _exceptionScene){
-		if (_exceptionScene == exceptionScene) {
+	void OnLevelWasLoaded(int level){
+		if (level == exceptionScene) {
 			Destroy(gameObject);
 		}
 	}
