@@ -104,20 +104,14 @@ public class TitleScreen : MonoBehaviour {
 	/// (7.5625 / 2.75² = 1), then rebounds to 0.75 and 0.9375 of the change before it lands.
 	/// </summary>
 	float EaseOutBounce(float currentTime, float startValue, float changeInValue, float totalTime){
-		float value = 7.5625f;
-		float time2 = 2.75f;
-		float time1 = 1.5f;
-		float time3 = 2.25f;
-		float value2 = 0.75f;
-		float value3 = 0.9375f;
 		// The assignment normalises currentTime to 0..1 once, and the later branches reuse that
 		// value.
-		if((currentTime = currentTime / totalTime) < 1 / time2){
-			return changeInValue * (value * currentTime * currentTime) + startValue;
-		} else if (currentTime < 2 / time2){
-			return changeInValue * (value * (currentTime -= time1 / time2) * currentTime + value2) + startValue;
-		} else if (currentTime < 2.5 / time2){
-			return changeInValue * (value * (currentTime -= time3 / time2) * currentTime + value3) + startValue;
+		if((currentTime = currentTime / totalTime) < 1 / 2.75f){
+			return changeInValue * (7.5625f * currentTime * currentTime) + startValue;
+		} else if (currentTime < 2 / 2.75f){
+			return changeInValue * (7.5625f * (currentTime -= 1.5f / 2.75f) * currentTime + 0.75f) + startValue;
+		} else if (currentTime < 2.5 / 2.75f){
+			return changeInValue * (7.5625f * (currentTime -= 2.25f / 2.75f) * currentTime + 0.9375f) + startValue;
 		} else {
 			// From t = 2.5/2.75 on, returns exactly startValue + changeInValue.
 			return startValue + changeInValue;
