@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of JOBS.md, and the rules it rests on; each starts the game afresh from the
+/// One test a job of the game, and the rules it rests on; each starts the game afresh from the
 /// host's scene table at Splash, with PlayerPrefs cleared, and drives it with the host's commands.
 /// </summary>
 public class GameTests {
@@ -49,7 +49,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J1_SplashFadesOutAt3sAndLoadsTheTitleOnceAt4s () {
+	public void SplashFadesOutAt3sAndLoadsTheTitleOnceAt4s () {
 		int titleLoads = 0;
 		Action<string> count = name => titleLoads += name == "TitleScreen" ? 1 : 0;
 		Engine.SceneLoaded += count;
@@ -67,7 +67,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J2_TitlePlaysTrack0InTheThemeColourIgnoresEarlyPressesAndPlaysTheOutro () {
+	public void TitlePlaysTrack0InTheThemeColourIgnoresEarlyPressesAndPlaysTheOutro () {
 		PlayerPrefs.SetString("Color", "52C6EB");
 		Run("wait 4.04");
 		Scene("TitleScreen");
@@ -84,7 +84,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J3_StageSelectionColoursUnlockedEntriesAndLoadsOnlyUnlockedStages () {
+	public void StageSelectionColoursUnlockedEntriesAndLoadsOnlyUnlockedStages () {
 		Run("wait 6.1", "press LoadLevel", "wait 1.1", "press LoadStage1", "wait 2.1");
 		Scene("StageSelectionScreen");
 		Assert.Equal("3DB375", Colour("Bit0"));
@@ -98,14 +98,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J3_EscapeGoesBackToTheTitle () {
+	public void EscapeFromStageSelectionGoesBackToTheTitle () {
 		ToStageSelection();
 		Run("press Escape", "wait 2.1");
 		Scene("TitleScreen");
 	}
 
 	[Fact]
-	public void J4_OptionsStepsTheColourAndBackSavesItForTheOtherScreens () {
+	public void OptionsStepsTheColourAndBackSavesItForTheOtherScreens () {
 		Run("wait 6.1", "press Options", "wait 1.1", "press ChangeColorPrevious");
 		Assert.Equal(new[] { "D7DF21", "D7DF21" }, new[] { Colour("BackText"), Colour("ColorText") });
 		Assert.Equal("D7DF21", Host.Hex(GameObject.Find("Arrow1").GetComponent<SpriteRenderer>().color));
@@ -117,7 +117,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J4_ThePaletteWrapsAtBothEnds () {
+	public void ThePaletteWrapsAtBothEnds () {
 		PlayerPrefs.SetInt("ColorNumber", 6);
 		Run("wait 6.1", "press Options", "wait 1.1", "press ChangeColorNext");
 		Assert.Equal("F37351", Colour("ColorText"));
@@ -126,7 +126,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J5_CreditsTypeHoldAndDeleteEachLineThenReturnToTheTitle5sAfterTheLast () {
+	public void CreditsTypeHoldAndDeleteEachLineThenReturnToTheTitle5sAfterTheLast () {
 		Run("wait 6.1", "press Credits", "wait 1");
 		while (Application.loadedLevelName != "Credits") Run("wait 0.02");
 		Assert.Equal("Track2", Music().clip.name);
@@ -149,7 +149,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J6_TheAxisRunsAndRollsThePlayerAndJumpPushesOffTheFloor () {
+	public void TheAxisRunsAndRollsThePlayerAndJumpPushesOffTheFloor () {
 		Rigidbody2D body = ToStage();
 		Run("axis Horizontal 1", "press Jump");
 		Assert.Equal(5f, body.velocity.x);
@@ -159,7 +159,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J6_NoJumpWhenNeitherGroundRayMeetsALevelCollider () {
+	public void NoJumpWhenNeitherGroundRayMeetsALevelCollider () {
 		Rigidbody2D body = ToStage();
 		body.transform.localPosition = new Vector3(0f, 0.3f, 0f);
 		Run("axis Horizontal 1", "press Jump", "wait 0.1");
@@ -169,7 +169,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J6_GravitySwappersFlipGravityAndTheJump () {
+	public void GravitySwappersFlipGravityAndTheJump () {
 		Rigidbody2D body = ToStage();
 		Run("touch GravitySwapperUp", "press Jump");
 		Assert.Equal(9.8f, Physics2D.gravity.y);
@@ -180,7 +180,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J6_FinishUnlocksTheNextStageAndLoadsStageSelection () {
+	public void FinishUnlocksTheNextStageAndLoadsStageSelection () {
 		Rigidbody2D body = ToStage();
 		Run("touch Finish");
 		Assert.False(body.GetComponent<Collider2D>().enabled);
@@ -191,7 +191,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J7_TheMusicOutlivesLoadsAndSwitchesTracks () {
+	public void TheMusicOutlivesLoadsAndSwitchesTracks () {
 		AudioSource music = Music();
 		Run("wait 6.1");
 		Assert.Same(music, Music());
@@ -203,7 +203,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void J7_AnObjectIsDestroyedWhenItsExceptionSceneLoads () {
+	public void AnObjectIsDestroyedWhenItsExceptionSceneLoads () {
 		GameObject.Find("Music").GetComponent<DontDestroyOnLoad>().exceptionScene = 1;
 		Run("wait 4.1");
 		Scene("TitleScreen");
