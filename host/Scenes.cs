@@ -60,7 +60,7 @@ public static class Scenes {
 		RectTransform text = Label("CreditsText", "", 0f, 0f);
 		CreditsScreen credits = text.gameObject.AddComponent<CreditsScreen>();
 		credits.text = text.GetComponent<Text>();
-		// Short lines: the script sleeps 100 ms a letter and 3 s between lines.
+		// Short lines: the script types a letter each 100 ms and holds a line 3 s.
 		credits.lines = new[] { "By+us", "Bye" };
 	}
 
